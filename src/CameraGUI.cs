@@ -74,7 +74,7 @@ public class CameraGUI : MonoBehaviour {
 				updateScoreOnce = false;
 				// Coins plus distance/10 rounded half away from zero: 12 coins, distance 1235
 				// gives 124 + 12 = 136.
-				finalScore = (float)(_CollisionDetect.coinsCollected + System.Math.Round((bike.DISTANCE_TRAVELLED/10.0f), System.MidpointRounding.AwayFromZero));
+				finalScore = (float)(CollisionDetect.coinsCollected + System.Math.Round((Movement.finalDistance/10.0f), System.MidpointRounding.AwayFromZero));
 				long scoreValue = System.Convert.ToInt64(finalScore);
 				ReportScore(scoreValue);
 				
@@ -127,9 +127,9 @@ public class CameraGUI : MonoBehaviour {
 		{
             GUI.Box(new Rect(Screen.width * 0.1f, Screen.height * 0.05f, Screen.width * 0.8f, Screen.height * 0.9f), string.Empty);
 			GUI.DrawTexture(new Rect(Screen.width*0.37f , Screen.height*0.44f , Screen.width*0.1f,Screen.height*0.05f),endCoinTexture,ScaleMode.ScaleToFit,true);
-			GUI.Label(new Rect(Screen.width*0.25f , Screen.height*0.45f , Screen.width*0.5f , Screen.height*0.2f),"X" + _CollisionDetect.coinsCollected, smallLabelStyle);
+			GUI.Label(new Rect(Screen.width*0.25f , Screen.height*0.45f , Screen.width*0.5f , Screen.height*0.2f),"X" + CollisionDetect.coinsCollected, smallLabelStyle);
 			// Shown in thousands, rounded to one place: 1250 gives 1.3.
-			GUI.Label(new Rect(Screen.width*0.25f , Screen.height*0.5f , Screen.width*0.5f , Screen.height*0.2f),"Distance Traveled: " + System.Math.Round(bike.DISTANCE_TRAVELLED/1000.0f, 1, System.MidpointRounding.AwayFromZero) + " miles", smallLabelStyle);
+			GUI.Label(new Rect(Screen.width*0.25f , Screen.height*0.5f , Screen.width*0.5f , Screen.height*0.2f),"Distance Traveled: " + System.Math.Round(Movement.finalDistance/1000.0f, 1, System.MidpointRounding.AwayFromZero) + " miles", smallLabelStyle);
             GUI.Label(new Rect(Screen.width * 0.25f, Screen.height * 0.15f, Screen.width * 0.5f, Screen.height * 0.2f), "Game Over", overLabelStyle);
             GUI.Label(new Rect(Screen.width * 0.25f, Screen.height * 0.25f, Screen.width * 0.5f, Screen.height * 0.2f), "Score: "+finalScore, bigLabelStyle);
 			if (GUI.Button(new Rect(Screen.width*0.25f, Screen.height*0.75f,Screen.height*0.3f, Screen.width*0.1f),"Restart"))
@@ -171,7 +171,7 @@ public class CameraGUI : MonoBehaviour {
     {
         // Coins add up across games; a missing key reads as 0.
         int coinsCollected = PlayerPrefs.GetInt("coins");
-        coinsCollected = coinsCollected + _CollisionDetect.coinsCollected;
+        coinsCollected = coinsCollected + CollisionDetect.coinsCollected;
         PlayerPrefs.SetInt("coins", coinsCollected);
         Debug.Log("Final coins we have now is" + PlayerPrefs.GetInt("coins"));
     }

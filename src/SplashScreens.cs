@@ -19,6 +19,7 @@ public class SplashScreens : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		gamecenter = false;
+		Social.localUser.Authenticate(ProcessAuthentication);
 
 		iTween.CameraFadeAdd();
 

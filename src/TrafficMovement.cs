@@ -42,6 +42,7 @@ public class TrafficMovement : MonoBehaviour
 
     void UpdateFontSize(float size)
     {
+        closeText.GetComponent<GUIText>().fontSize = (int)size;
     }
 
     void ReverseFontSize()
@@ -72,6 +73,7 @@ public class TrafficMovement : MonoBehaviour
                 if (Mathf.Abs(transform.position.z - biker.transform.position.z) <= nearZ && !close)    // Determines the distance between z coordinates and bike and also checks if its close arleady
                 {
                     nearMiss++;
+                    closeText.GetComponent<GUIText>().text = "Near Miss: " + nearMiss;
                     iTween.ValueTo(gameObject, iTween.Hash("from", Screen.height * 0.03f, "to", Screen.height * 0.04f, "onupdate", "UpdateFontSize", "oncomplete", "ReverseFontSize", "time", 0.3f, "EaseType", iTween.EaseType.easeOutElastic));
                     Debug.Log("Close Call");
                     // The integer Random.Range excludes its upper bound, so the index is always 0

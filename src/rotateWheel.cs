@@ -9,8 +9,8 @@ public class rotateWheel : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Turns 90 degrees per frame, not per second; stops on either collision flag or any pause.
-		if(_CollisionDetect.collided == false && Time.timeScale == 1 && CollisionDetect.collided== false)
+		// Turns 90 degrees per frame, not per second; stops on the crash or any pause.
+		if(Time.timeScale == 1 && CollisionDetect.collided== false)
 		transform.Rotate  (90, 0, 0);
 	
 	}

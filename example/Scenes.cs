@@ -201,12 +201,12 @@ public static class Scenes
 		var follow = chase.AddComponent<PlayerCamera>();
 		follow.target = bike.transform;
 		follow.changgtarget = ragdoll.transform;
-		Make("RailLeft", -8, 0.5f, 20000).AddComponent<Collider>().size = new Vector3(1, 4, 40000);
-		Make("RailRight", 8, 0.5f, 20000).AddComponent<Collider>().size = new Vector3(1, 4, 40000);
-		GameObject.Find("RailLeft").tag = GameObject.Find("RailRight").tag = "rail";
-		for (int i = 1; i <= 2; i++)
+		for (int side = -1; side <= 1; side += 2)
 		{
-			var rider = Make("Rider" + i, i == 1 ? -5 : 5, 0.5f, 30).AddComponent<AI>();
+			var rail = Make(side < 0 ? "RailLeft" : "RailRight", side * 8, 0.5f, 20000);
+			rail.tag = "rail";
+			rail.AddComponent<Collider>().size = new Vector3(1, 4, 40000);
+			var rider = Make(side < 0 ? "Rider1" : "Rider2", side * 5, 0.5f, 30).AddComponent<AI>();
 			rider.speed = 1;
 			rider.turnSpeed = 0.05f;
 		}

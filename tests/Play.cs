@@ -67,6 +67,7 @@ static class Play
 	// Rides in the middle lane until a car ends the run; returns the score the panel shows.
 	public static long RideToCrash()
 	{
+		Host.Frame();
 		Until(() => CollisionDetect.collided, 30);
 		Host.Run(0.1f);
 		long score = CollisionDetect.coinsCollected + (long)Math.Round(Movement.finalDistance / 10, MidpointRounding.AwayFromZero);

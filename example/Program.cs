@@ -11,48 +11,12 @@ public static class Program
 		if (!Host.Load(args.Length > 0 ? args[0] : "Splash"))
 			return 1;
 		string line;
-		while (!Host.Quit && (line = Console.ReadLine()) != null)
+		while (!Host.Quit && (line = Console.ReadLine()) != null && line.Trim() != "quit")
 		{
 			string[] words = line.Trim().Split(new[] { ' ' }, 2);
-			string rest = words.Length > 1 ? words[1] : "";
-			string[] xy = rest.Split(' ');
-			float x, y;
 			try
 			{
-			switch (words[0])
-			{
-				case "quit":
-					return 0;
-				case "wait":
-					Host.Run(Number(rest));
-					break;
-				case "click":
-					if (xy.Length == 2 && float.TryParse(xy[0], NumberStyles.Float, CultureInfo.InvariantCulture, out x) && float.TryParse(xy[1], NumberStyles.Float, CultureInfo.InvariantCulture, out y))
-						Host.Click(x, y);
-					else
-						Host.Click(rest);
-					// The click's frame, then one more: what a click changes shows on the next frame.
-					Host.Frame();
-					Host.Frame();
-					break;
-				case "key":
-					Host.Press((KeyCode)Enum.Parse(typeof(KeyCode), rest));
-					Host.Frame();
-					break;
-				case "tilt":
-					Host.Tilt(Number(rest));
-					break;
-				case "show":
-					Console.Write(Host.ScreenText());
-					break;
-				case "where":
-					Console.WriteLine(Host.Where(rest));
-					break;
-				case "":
-					break;
-				default:
-					throw new FormatException();
-			}
+				Command(words[0], words.Length > 1 ? words[1] : "");
 			}
 			catch (Exception e) when (e is FormatException || e is ArgumentException)
 			{
@@ -60,6 +24,44 @@ public static class Program
 			}
 		}
 		return 0;
+	}
+
+	static void Command(string name, string rest)
+	{
+		string[] xy = rest.Split(' ');
+		float x, y;
+		switch (name)
+		{
+			case "wait":
+				Host.Run(Number(rest));
+				break;
+			case "click":
+				if (xy.Length == 2 && float.TryParse(xy[0], NumberStyles.Float, CultureInfo.InvariantCulture, out x) && float.TryParse(xy[1], NumberStyles.Float, CultureInfo.InvariantCulture, out y))
+					Host.Click(x, y);
+				else
+					Host.Click(rest);
+				// The click's frame, then one more: what a click changes shows on the next frame.
+				Host.Frame();
+				Host.Frame();
+				break;
+			case "key":
+				Host.Press((KeyCode)Enum.Parse(typeof(KeyCode), rest));
+				Host.Frame();
+				break;
+			case "tilt":
+				Host.Tilt(Number(rest));
+				break;
+			case "show":
+				Console.Write(Host.ScreenText());
+				break;
+			case "where":
+				Console.WriteLine(Host.Where(rest));
+				break;
+			case "":
+				break;
+			default:
+				throw new FormatException();
+		}
 	}
 
 	static float Number(string text)

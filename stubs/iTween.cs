@@ -50,7 +50,6 @@ public class iTween : MonoBehaviour
 
 	static void Launch(GameObject target, Hashtable args, Kind kind)
 	{
-		args = new Hashtable(args, StringComparer.OrdinalIgnoreCase);
 		iTween t = target.AddComponent<iTween>();
 		t.kind = kind;
 		t.duration = Num(args["time"], 1f);

@@ -15,7 +15,8 @@ static class Play
 	{
 		Host.Reset();
 		Host.Output = line => { };
-		Host.PrefsPath = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
+		Host.PrefsPath = Path.Combine(Path.GetTempPath(), "test-playerprefs.txt");
+		File.Delete(Host.PrefsPath);
 		Menu2D_.boolSound = true;
 		Scenes.Register();
 		Assert.True(Host.Load(name));

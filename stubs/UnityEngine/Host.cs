@@ -7,7 +7,6 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Text;
-using UnityEngine.SocialPlatforms;
 
 namespace UnityEngine
 {

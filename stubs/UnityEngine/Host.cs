@@ -364,13 +364,15 @@ namespace UnityEngine
 			return s.ToString();
 		}
 
+		// Every object of that name: position, rotation, active flag and renderer state.
 		public static string Where(string name)
 		{
-			var o = objects.FirstOrDefault(g => g.name == name);
-			if (o == null)
-				return "no object " + name;
-			var r = o.GetComponent<Renderer>();
-			return name + " at " + o.transform.position + " turned " + o.transform.eulerAngles + (o.activeInHierarchy ? " active" : " inactive") + (r == null ? "" : r.enabled ? " shown " + r.material.color : " hidden");
+			var found = objects.Where(g => g.name == name).Select(o =>
+			{
+				var r = o.GetComponent<Renderer>();
+				return name + " at " + o.transform.position + " turned " + o.transform.eulerAngles + (o.activeInHierarchy ? " active" : " inactive") + (r == null ? "" : r.enabled ? " shown " + r.material.color : " hidden");
+			});
+			return found.Any() ? string.Join("\n", found) : "no object " + name;
 		}
 	}
 }

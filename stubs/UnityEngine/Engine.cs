@@ -221,11 +221,7 @@ namespace UnityEngine
 		// The active camera tagged MainCamera.
 		public static Camera main
 		{
-			get
-			{
-				var o = Host.objects.FirstOrDefault(g => g.activeInHierarchy && g.tag == "MainCamera" && g.GetComponent<Camera>());
-				return o == null ? null : o.GetComponent<Camera>();
-			}
+			get { return Host.Live<Camera>().FirstOrDefault(c => c.tag == "MainCamera"); }
 		}
 	}
 

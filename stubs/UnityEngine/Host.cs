@@ -131,7 +131,7 @@ namespace UnityEngine
 			nextKey = KeyCode.None;
 			click = nextClick;
 			nextClick = null;
-			foreach (var b in Scripts().Where(b => !b.started && b.isEnabled))
+			foreach (var b in Live<MonoBehaviour>().Where(b => !b.started && b.isEnabled))
 			{
 				b.started = true;
 				Call(b, "Start", null);
@@ -142,7 +142,7 @@ namespace UnityEngine
 				Step(r, false);
 			Each("LateUpdate");
 			drawn.Clear();
-			foreach (var b in Scripts().Where(b => b.started && b.isEnabled))
+			foreach (var b in Live<MonoBehaviour>().Where(b => b.started && b.isEnabled))
 			{
 				GUI.offset = Vector3.zero;
 				GUILayout.x = GUILayout.y = GUILayout.rowHeight = 0;
@@ -155,15 +155,10 @@ namespace UnityEngine
 			Time.now += Time.deltaTime;
 		}
 
-		static List<MonoBehaviour> Scripts()
-		{
-			return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
-		}
-
 		static void Each(string message)
 		{
-			foreach (var b in Scripts())
-				if (b.started && b.isEnabled && !b.destroyed && b.gameObject.activeInHierarchy)
+			foreach (var b in Live<MonoBehaviour>())
+				if (b.started && b.isEnabled && b.gameObject.activeInHierarchy)
 					Call(b, message, null);
 		}
 

@@ -31,7 +31,7 @@ public class BikeManager : MonoBehaviour {
 
 	IEnumerator Boost()
 	{
-		// Doubled, so a frame's step stays inside Movement's widened milestone window.
+		// Doubled for the few seconds of the boost.
 		originalSpeed = GetComponent<Movement>().bikeSpeed;
 		GetComponent<Movement>().bikeSpeed = originalSpeed * 2;
 		flames.SetActive(true);

@@ -78,7 +78,7 @@ public class IngameGUI : MonoBehaviour
 			{
 				pauseTexture.GetComponent<GUITexture>().enabled = false;
 				gamePaused = false;
-				AudioListener.volume = 1;
+				AudioListener.volume = Menu2D_.boolSound ? 1 : 0;
 				Time.timeScale = 1;
 			}
 		}
@@ -180,7 +180,7 @@ public class IngameGUI : MonoBehaviour
 				{
 					pauseTexture.GetComponent<GUITexture>().enabled = false;
 					gamePaused = false;
-					AudioListener.volume = 1;
+					AudioListener.volume = Menu2D_.boolSound ? 1 : 0;
 					Time.timeScale = 1;
 				}
 			}
@@ -194,7 +194,7 @@ public class IngameGUI : MonoBehaviour
 				NeocortexData.Neocortex.onPlayingG(NeocortexData.Neocortex.AdPlacement.Screen);
 				pauseTexture.GetComponent<GUITexture>().enabled = false;
 				gamePaused = false;
-				AudioListener.volume = 1;
+				AudioListener.volume = Menu2D_.boolSound ? 1 : 0;
 				Time.timeScale = 1;
 			}
 			
@@ -269,10 +269,14 @@ public class IngameGUI : MonoBehaviour
 				{
 					iTween.CameraFadeDestroy();
 					Time.timeScale = 1; 
+					Menu2D.gameStart = false;
 					gamePaused = false;
 					showEndGUI = false;
 					CollisionDetect.collided = false;
 					EndCrash.endOnce = true;
+					TrafficMovement.nearMiss = 0;
+					Movement.distanceTravelled = 0;
+					Movement.finalDistance = 0;
 					TrafficManager.minWaitTime = 5;
 					TrafficManager.maxWaitTime = 8;
 					NeocortexData.Neocortex.onPlayingG(NeocortexData.Neocortex.AdPlacement.Screen);

@@ -154,14 +154,13 @@ public class Menu2D_ : MonoBehaviour
                 Application.Quit();
             }
 
-            // Resume forces volume back to 1 and timeScale to 1 regardless of the sound setting
-            // chosen before pausing.
+            // Resume puts the sound back as the player set it, and timeScale back to 1.
             if (GUI.Button(new Rect(Screen.width * 25 / 100, Screen.height * 50 / 100, Screen.width * 50 / 100, Screen.height * 10 / 100), "Resume"))
             {
                 pauseTexture.GetComponent<GUITexture>().enabled = false;
                 hideMain = false;
                 IngameGUI.gamePaused = false;
-                AudioListener.volume = 1f;
+                AudioListener.volume = boolSound ? 1f : 0f;
 				Time.timeScale = 1;
             }
         }

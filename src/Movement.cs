@@ -58,7 +58,7 @@ public class Movement : MonoBehaviour {
 	bool once;
 	public bool startNitrous;
 	bool onceAnimation = true;
-	int mod;
+	float nextMilestone = 1500f;
 	/// <summary>
 	/// Stays false for the first 1.5 seconds so tilt input is ignored right after the scene starts.
 	/// </summary>
@@ -110,22 +110,11 @@ public class Movement : MonoBehaviour {
 	void Update () {
         if (Menu2D.gameStart)
         {
-            if (!BikeManager.inBoost)
+            // Fires once at each multiple of 1500 up to 9000, i.e. at 1500, 3000 ... 9000, on the
+            // first frame the distance reaches it, however far a frame moves or long a pause lasts.
+            if (finalDistance >= nextMilestone && nextMilestone <= 9000f)
             {
-                // While boosting, distance advances faster per frame, so the milestone window is
-                // widened to 0..2 to avoid skipping it.
-                mod = 0;
-            }
-            else
-            {
-                mod = 2;
-            }
-            
-            // Fires when distance is near a multiple of 1500 between 900 and 9000, i.e. at 1500,
-            // 3000 ... 9000. The check passes for several frames, so the coroutine and wait-time
-            // decrement can run more than once per milestone.
-            if ((int)(finalDistance % 1500f) <= mod && finalDistance >= 900f && finalDistance <= 9000f)
-            {
+                nextMilestone += 1500f;
                 StartCoroutine(DisplayIncreasingSpeed());
                 Debug.Log("" + TrafficManager.minWaitTime + " " + TrafficManager.maxWaitTime);
                 // Keeps minWaitTime at least 1; maxWaitTime drops in step with it.

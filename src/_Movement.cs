@@ -46,7 +46,7 @@ public class _Movement : MonoBehaviour
     private bool onceAnimation = true;
     public bool startNitrous;
     private float val = 0.5f;
-    int mod;                                    // Modifies the modulus of modified speed, so as not to collide with bike boost.
+    float nextMilestone = 1500f;                // The next distance at which the speed increases
     void Start()
     {
         speedIncreasingText.GetComponent<GUIText>().fontSize = (int)(Screen.height * 0.08f);
@@ -79,19 +79,12 @@ public class _Movement : MonoBehaviour
     {
         if (Menu2D.gameStart)
         {
-            if (!BikeManager.inBoost)
+            // Milestones are the multiples of 1500 up to 9000: 1500, 3000, 4500, 6000, 7500 and
+            // 9000. Each fires once, on the first frame the distance reaches it, however far a
+            // frame moves or long a pause lasts.
+            if (finalDistance >= nextMilestone && nextMilestone <= 9000f)                  // Does 2 things, checks the next milestone is reached, and that it is not past the last
             {
-                mod = 0;
-            }
-            else
-            {
-                mod = 2;
-            }
-            // Milestones are multiples of 1500 between 900 and 9000: 1500, 3000, 4500, 6000, 7500
-            // and 9000. Normally only integer distances 0 past the multiple match, e.g. 1500.
-            // During boost, mod widens this to 0 to 2, e.g. 1500 to 1502.
-            if ((int)finalDistance % 1500 <= mod && finalDistance >= 900 && finalDistance <= 9000f)                  // Does 2 things, Modulus checks , also conditions right after.
-            {
+                nextMilestone += 1500f;
                 StartCoroutine(DisplayIncreasingSpeed());                       // Launches text
                 Debug.Log(string.Empty + TrafficManager.minWaitTime + " " + TrafficManager.maxWaitTime);
                 // Both wait times drop together, keeping the gap between them. The guard stops

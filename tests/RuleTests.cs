@@ -34,22 +34,27 @@ public class RuleTests
 	}
 
 	[Fact]
-	public void At1500TheSpeedRisesByAFifthTheTextShowsAndTheWaitsShrinkButNotBelowOne()
+	public void EachMilestoneUpTo9000RaisesTheSpeedByAFifthOnceShowsTheTextAndShrinksTheWaitsButNotBelowOne()
 	{
 		Play.Scene("TrackSelection");
 		Host.Run(5);
 		Play.SteerTo(1.5f);
-		TrafficManager.minWaitTime = 2;
-		TrafficManager.maxWaitTime = 5;
 		var movement = Play.Bike.GetComponent<Movement>();
 		float speed = movement.bikeSpeed;
-		Play.Until(() => Movement.finalDistance >= 1499, 40);
-		Assert.Equal(2, TrafficManager.minWaitTime);
-		Host.Run(0.5f);
+		// Paused on the frame that reaches 1500.
+		Play.Until(() => Movement.finalDistance + movement.bikeSpeed >= 1500, 40);
+		Assert.Equal(5, TrafficManager.minWaitTime);
+		Play.Click("II");
+		Host.Run(1);
+		Assert.Equal(4, TrafficManager.minWaitTime);
+		Assert.Equal(7, TrafficManager.maxWaitTime);
+		Assert.InRange(movement.bikeSpeed - speed, 0.199f, 0.23f);
+		Assert.True(Play.Shows("text SpeedIncreasingText"));
+		Play.Click("Resume");
+		Play.Until(() => Movement.finalDistance > 9100, 200);
 		Assert.Equal(1, TrafficManager.minWaitTime);
 		Assert.Equal(4, TrafficManager.maxWaitTime);
-		Assert.InRange(movement.bikeSpeed - speed, 0.199f, 0.25f);
-		Assert.True(Play.Shows("text SpeedIncreasingText"));
+		Assert.InRange(movement.bikeSpeed - speed, 1.199f, 1.33f);
 		Assert.False(CollisionDetect.collided);
 	}
 

@@ -41,10 +41,10 @@ public class CameraGUI : MonoBehaviour {
 		float lBtnBuffer = screenH*0.15f;
         // Pause button sits in the top-right corner, 10% wide and 7.5% tall.
         rectPauseButton = new Rect(Screen.width * 0.9f, Screen.height * 0 , Screen.width * 0.1f, Screen.height * 0.075f);
-		rectResumeButton = new Rect(Screen.width*0.25f, Screen.height*0.25f , Screen.width*0.5f, Screen.height*0.1f);
+		rectResumeButton = new Rect(Screen.width*0.25f, Screen.height*0.25f , lBtnWidth, Screen.height*0.1f);
 		// Menu buttons stack 15% of screen height apart: at 720 px, tops at 180, 288 and 396.
-		rectRetryButton = new Rect(Screen.width*0.25f, Screen.height*0.25f+lBtnBuffer , Screen.width*0.5f, Screen.height*0.1f);
-		rectBackButton = new Rect(Screen.width*0.25f, Screen.height*0.25f+(2.0f * lBtnBuffer) , Screen.width*0.5f, Screen.height*0.1f);
+		rectRetryButton = new Rect(Screen.width*0.25f, Screen.height*0.25f+lBtnBuffer , lBtnWidth, Screen.height*0.1f);
+		rectBackButton = new Rect(Screen.width*0.25f, Screen.height*0.25f+(2.0f * lBtnBuffer) , lBtnWidth, Screen.height*0.1f);
 		boolGamePause = false;
 		gameOver = false;
         pause.GetComponent<GUITexture>().enabled = false; 

@@ -17,7 +17,7 @@ public class Menu : MonoBehaviour
         screenW = Screen.width;
         screenH = Screen.height;
 
-        float lBtnWidth = screenW * 0.25f; ;
+        float lBtnWidth = screenW * 0.25f;
         float lBtnHight = screenH * 0.125f;
 
         // Reuses the field: the initial 5 becomes one fifth of screen height, 144 px at 720, so
@@ -27,7 +27,7 @@ public class Menu : MonoBehaviour
         float leftOffset = screenW / 2f - lBtnWidth / 2f;
         // Centres a block three buttons tall; at 720 px buttons are 90 tall, the top one at 225,
         // then 369 and 513.
-        float topOffet = screenH / 2f - (lBtnHight * 3) / 2f;
+        float topOffet = screenH / 2f - (lBtnHight * noOfButtons) / 2f;
 
         rectStartGame = new Rect(leftOffset, topOffet, lBtnWidth, lBtnHight);
         rectHowTo = new Rect(leftOffset, topOffet + gapInButtons, lBtnWidth, lBtnHight);

@@ -72,8 +72,8 @@ public class Menu2D_ : MonoBehaviour
 
         // Delayed two seconds so the ad call does not fire in the same frame the menu loads.
         Invoke("ShowAd", 2f);
-        // -1 keeps the screen from dimming or sleeping while the menu is up.
-        Screen.sleepTimeout = -1;
+        // Keeps the screen from dimming or sleeping while the menu is up.
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         Cursor.visible = true;
         // The fade overlay must exist before CameraFadeFrom, which fades it from fully opaque to
         // clear over one second.
@@ -123,8 +123,7 @@ public class Menu2D_ : MonoBehaviour
                 NeocortexData.Neocortex.onPlayingG(NeocortexData.Neocortex.AdPlacement.EXTREMEBIKE);
                 Application.LoadLevel("TrackSelection");
             }
-            // Same rect as rectInAppStore, built inline each frame.
-            if (GUI.Button(new Rect(Screen.width * 25 / 100, Screen.height * 70 / 100 + Screen.height * 10 / 100, Screen.width * 50 / 100, Screen.height * 10 / 100), "More"))
+            if (GUI.Button(rectInAppStore, "More"))
             {
                 NeocortexData.Neocortex.showMoreAppsG();
             }

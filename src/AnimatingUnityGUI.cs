@@ -36,12 +36,12 @@ public class AnimatingUnityGUI : MonoBehaviour{
             // rows do nothing.
             if (selGridInt == 0)
             {
-                GameObject newMesh = (GameObject)Instantiate(Object2, new Vector3(0, 0, 0), transform.rotation);
+                Instantiate(Object2, Vector3.zero, transform.rotation);
                 Destroy(GameObject.FindWithTag("Object1"));
             }
             else if (selGridInt == 1)
             {
-                GameObject newMesh = (GameObject)Instantiate(Object1, new Vector3(0, 0, 0), transform.rotation);
+                Instantiate(Object1, Vector3.zero, transform.rotation);
                 Destroy(GameObject.FindWithTag("Object2"));
             }
              

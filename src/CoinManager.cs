@@ -23,7 +23,7 @@ public class CoinManager : MonoBehaviour {
 		{
 			for (int i = 0; i < coinsInRow; i++)
 			{
-				GameObject newCoin = (GameObject)Instantiate(coin, new Vector3(transform.position.x, transform.position.y, Movement.distanceTravelled + transform.position.z + i * coinGap), coin.transform.rotation);
+				GameObject newCoin = Instantiate(coin, new Vector3(transform.position.x, transform.position.y, Movement.distanceTravelled + transform.position.z + i * coinGap), coin.transform.rotation);
 				newCoin.transform.parent = transform;
 			}
 			yield return new WaitForSeconds(Random.Range(3f, 6f));

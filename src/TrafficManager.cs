@@ -26,7 +26,7 @@ public class TrafficManager : MonoBehaviour {
 			yield return new WaitForSeconds(Random.Range(minWaitTime, maxWaitTime));
 			if (!CollisionDetect.collided)
 			{
-				GameObject newCar = (GameObject)Instantiate(car, new Vector3(transform.position.x, transform.position.y, Movement.distanceTravelled + transform.position.z), car.transform.rotation);
+				GameObject newCar = Instantiate(car, new Vector3(transform.position.x, transform.position.y, Movement.distanceTravelled + transform.position.z), car.transform.rotation);
 				newCar.transform.parent = transform;
 			}
 		}

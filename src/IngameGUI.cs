@@ -2,11 +2,11 @@ using UnityEngine;
 
 public class IngameGUI : MonoBehaviour 
 {
+	public GUISkin shinn;
 	/// <summary>
 	/// Shared across scenes so Menu2D can clear it. Statics keep their value through
 	/// Application.LoadLevel, so every restart path resets them by hand.
 	/// </summary>
-	public GUISkin shinn;
 	public static bool gamePaused = false;
 	public static bool showEndGUI;
 	private Rect PauseBtnPos;

@@ -252,7 +252,7 @@ public class JobTests
 		Play.Click("Resume");
 		Assert.Equal(1, Time.timeScale);
 		Play.Until(() => CameraGUI.gameOver, 30);
-		long score = CollisionDetect.coinsCollected + (long)System.Math.Round(Movement.finalDistance / 10, System.MidpointRounding.AwayFromZero);
+		long score = Play.Score();
 		Host.Run(0.5f);
 		var ragdoll = GameObject.Find("Ragdoll");
 		Assert.Equal(Play.Bike.transform.position, ragdoll.transform.position);

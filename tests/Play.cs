@@ -65,13 +65,19 @@ static class Play
 		Host.Tilt(0);
 	}
 
+	// The results panel's score: coins plus a tenth of the distance, halves rounded up.
+	public static long Score()
+	{
+		return CollisionDetect.coinsCollected + (long)Math.Round(Movement.finalDistance / 10, MidpointRounding.AwayFromZero);
+	}
+
 	// Rides in the middle lane until a car ends the run; returns the score the panel shows.
 	public static long RideToCrash()
 	{
 		Host.Frame();
 		Until(() => CollisionDetect.collided, 30);
 		Host.Run(0.1f);
-		long score = CollisionDetect.coinsCollected + (long)Math.Round(Movement.finalDistance / 10, MidpointRounding.AwayFromZero);
+		long score = Score();
 		Assert.True(Shows("\"Score: " + score + "\""), Host.ScreenText());
 		return score;
 	}
